@@ -507,9 +507,8 @@ namespace ProgramSpace
         }
 
         /// <summary>
-        /// indhe is the health scale. The bar holds at most 28*indhe points, and indhe grows as
-        /// parts are fitted. A negative q shows the game-over banner and then pauses for a very
-        /// long time.
+        /// indhe is the health scale, and it grows as parts are fitted. The bar shows at most 28
+        /// points. A negative q shows the game-over banner and then pauses for a very long time.
         /// </summary>
         public static void zhealth(int q, int indhe)//здоровье
         {
@@ -549,8 +548,8 @@ namespace ProgramSpace
             }
 
             // This caps the bar so it never draws past the 27 cells inside its frame.
-            if (q > 28 * indhe)
-                q = 28 * indhe;
+            if (q > 28)
+                q = 28;
 
             for (int a = 2; a < q; a++)
             {
@@ -657,7 +656,7 @@ namespace ProgramSpace
             // pr_lib (10) is used as a divisor to place the dialogue box. With w = 150, the box
             // spans columns 15 to 135. It is also used as a text colour elsewhere.
             CRT.GotoXY(w / pr_lib, h - 6);
-            PABCSystem.Write("");
+            PABCSystem.Write('┌');
             for (int a = w / pr_lib + 1; a <= w - w / pr_lib - 1; a++)
             {
                 CRT.GotoXY(a, h - 6);
@@ -2099,7 +2098,6 @@ namespace ProgramSpace
                                             ac[i - 1, j - 1] = 0;
                                             ac[i + 1, j - 1] = 0;
                                             sx = -1;
-                                            onetalk = true;
                                         }
                                     }
                                 }

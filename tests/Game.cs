@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using Xunit;
@@ -17,6 +18,8 @@ public class Game : TextReader
     public readonly List<int> Notes = new List<int>();
     public int Step;
     public bool Stuck;
+    public int Shot, Left, Ammo;
+    int row, aim;
     readonly Queue<char> keys = new Queue<char>();
     readonly Func<Game, string> steer;
     readonly string key, name;
@@ -33,18 +36,18 @@ public class Game : TextReader
         this.key = key;
     }
 
-    public static Game Run(string name, Func<Game, string> steer, string key = "QWERTY")
+    public static Game Run(string name, Func<Game, string> steer, string key = "QWERTY", int tries = 2)
     {
         var g = new Game(name, steer, key);
         g.Start(P.Main);
         if (!g.thread.Join(TimeSpan.FromSeconds(120)))
         {
             g.Stuck = true;
-            Assert.Fail("the game did not end");
+            Assert.Fail($"the game did not end: chapter {P.CHAPTER}, step {g.Step}, notes {string.Join(' ', g.Notes)}");
         }
         Assert.Null(g.error);
         // A cube that the ship's front can't reach leaves the chapter open: play again.
-        return g.Stuck ? Run(name, steer, key) : g;
+        return g.Stuck && tries > 1 ? Run(name, steer, key, tries - 1) : g;
     }
 
     public Thread Start(ThreadStart run)
@@ -110,13 +113,13 @@ public class Game : TextReader
         return Out.ToString().Contains(s);
     }
 
-    // The screen as a user sees it, up to the first time `until` was drawn; text in the colour of
+    // The screen as a user sees it after the first `end` chars of output; text in the colour of
     // its background is not seen.
-    public string[] Screen(string until = null)
+    public string[] Screen(int end = -1)
     {
         var o = Out.ToString();
-        if (until != null)
-            o = o.Substring(0, o.IndexOf(until) + until.Length);
+        if (end >= 0)
+            o = o.Substring(0, end);
         var s = new char[63, 171];
         int x = 1, y = 1, fg = 37, bg = 40;
         for (var i = 0; i < o.Length; i++)
@@ -223,5 +226,41 @@ public class Game : TextReader
                 }
         }
         return Toward(target.x, target.y);
+    }
+
+    // Shoots from column 26 the first thing in a row, when `want` picks it. Shot is 1 while the
+    // ship goes there, 2 while the shot flies and 3 when it is over: Left counts the cells of that
+    // row that still hold the thing, and Ammo what the shot took.
+    public string Shoot(Func<int, bool> want, int harm, int money)
+    {
+        if (Shot == 0 && P.count % P.speedofgame == 0)
+            for (var j = 8; j <= 40 && Shot == 0; j++)
+                for (var i = 27; i <= 135; i++)
+                {
+                    var v = P.ac[i, j - 1];
+                    if (v % harm == 1 || v % 6028 == 1 || v % 5888 == 673 || v % money == 1)
+                    {
+                        if (want(v) && i > 35)
+                        {
+                            Shot = 1;
+                            (row, aim, Ammo) = (j, v, P.am);
+                        }
+                        break;
+                    }
+                }
+        if (Shot == 1)
+        {
+            if (Toward(26, row - 2) != null)
+                return Toward(26, row - 2);
+            Shot = 2;
+            return " ";
+        }
+        if (Shot == 2 && P.sx == -1)
+        {
+            Shot = 3;
+            Left = Enumerable.Range(0, 138).Count(i => P.ac[i, row - 1] == aim);
+            Ammo -= P.am;
+        }
+        return Field(v => false, harm);
     }
 }

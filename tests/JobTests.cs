@@ -17,7 +17,7 @@ public class JobTests
         Assert.InRange(time.Elapsed.TotalSeconds, 0, 17);
         var o = g.Out.ToString();
         Assert.StartsWith("\u001b[47mq\u001b[2J", o);
-        var s = g.Screen("(C)");
+        var s = g.Screen(o.IndexOf("(C)"));
         Assert.InRange(string.Concat(s).Count(c => c == '*'), 40, 90);
         Assert.Contains("▐▓▓h` ,▓▀`", s[20]);
         Assert.Equal("▓▓▓▓██", s[2].Substring(50, 6));
@@ -138,10 +138,187 @@ public class JobTests
         {
             if (P.CHAPTER != P.CH1 && (g.Notes.Count == 0 || P.am != g.Notes[^1]))
                 g.Notes.Add(P.am);
-            return P.CHAPTER < P.CH3 ? g.Cubes() : Game.Esc;
+            return P.CHAPTER is P.CH1 or P.CH2 ? g.Cubes() : Game.Esc;
         });
         Assert.Equal(new[] { 17, 18, 19, 20 }, g.Notes);
         Assert.Equal(P.CH3, P.CHAPTER);
         Assert.Contains("Теперь бы найти немношко боеприпасов...", g.Out.ToString());
+    }
+
+    [Fact]
+    public void ChapterThreeFieldGivesMoneyTakesHealthAndIsShotAt()
+    {
+        var g = Game.Run("pilot", g =>
+        {
+            if (P.CHAPTER is P.CH1 or P.CH2)
+                return g.Cubes();
+            switch (g.Step)
+            {
+                case 0:
+                    g.Step = 1;
+                    g.Notes.AddRange(new[] { P.mo, P.he });
+                    return null;
+                case 1:
+                    if (P.mo == g.Notes[0])
+                        return g.Field(v => v % 2000 == 1 && v % 700 != 1, 700);
+                    g.Step = 2;
+                    g.Notes.Add(P.mo - g.Notes[0]);
+                    return null;
+                case 2:
+                    g.Notes[1] = Math.Max(g.Notes[1], P.he);
+                    if (P.he == g.Notes[1])
+                        return g.Field(v => v % 700 == 1, 700);
+                    g.Step = 3;
+                    g.Notes.Add(P.he - g.Notes[1]);
+                    return null;
+                case 3:
+                    if (g.Shot < 3)
+                        return g.Shoot(v => true, 700, 2000);
+                    g.Step = 4;
+                    // ten shields' armour
+                    P.ar = 100;
+                    g.Notes.AddRange(new[] { P.he, g.Out.GetStringBuilder().Length });
+                    return null;
+                default:
+                    if (P.count % P.speedofgame != 0 || !g.Out.GetStringBuilder().ToString(g.Notes[5], g.Out.GetStringBuilder().Length - g.Notes[5]).Contains("\u001b[3;2H"))
+                        return g.Field(v => v % 700 == 1, 700);
+                    g.Notes.Add(P.he - g.Notes[4]);
+                    return Game.Esc;
+            }
+        });
+        Assert.InRange(g.Notes[2], 1, 14);
+        Assert.InRange(g.Notes[3], -5, -1);
+        // the shot took the thing in its row and one ammo
+        Assert.Equal(0, g.Left);
+        Assert.Equal(1, g.Ammo);
+        // damage less the armour's percentage
+        Assert.Equal(0, g.Notes[6]);
+    }
+
+    [Fact]
+    public void ChapterFourOpensTheShopOnlyAtItsDoor()
+    {
+        var g = Game.Run("dalbetro", g =>
+        {
+            if (P.CHAPTER is P.CH1 or P.CH2)
+                return g.Cubes();
+            if (P.CHAPTER != P.CH4)
+            {
+                g.Notes.Add(P.CHAPTER);
+                return Game.Esc;
+            }
+            if (Math.Abs(P.x - 126) + Math.Abs(P.y - 26) == 1)
+                g.Notes.Add(P.CH4);
+            return Game.Toward(126, 26);
+        });
+        Assert.Equal(new[] { P.CH4, P.MAGAZ }, g.Notes);
+        var o = g.Out.ToString();
+        Assert.Contains("Наконецта! Теперь можно закупиться. Нужно подлететь аккуратно", o);
+        Assert.Equal("---------¬", g.Screen(o.IndexOf("Нужно подлететь") + 200)[25].Substring(126, 10));
+    }
+
+    [Fact]
+    public void ShopBuildsTheNewShipFromInventoryThenMoneyAndTakesItsPartsBack()
+    {
+        var g = Game.Run("dalbetro", g =>
+        {
+            if (P.CHAPTER is P.CH1 or P.CH2)
+                return g.Cubes();
+            if (P.CHAPTER == P.CH4)
+            {
+                if (P.nextch == P.BOSS && g.Notes[^1] != -1)
+                {
+                    g.Step = 0;
+                    g.Notes.AddRange(new[] { g.Out.GetStringBuilder().Length, -1 });
+                }
+                return Game.Toward(126, 26);
+            }
+            if (P.CHAPTER != P.MAGAZ)
+                return null;
+            var keys = P.nextch == P.BOSS ? "d " : "dawsd a  ";
+            g.Notes.AddRange(new[] { P.cur, P.mo, P.kol_lib, P.kol_meb });
+            if (g.Step < keys.Length)
+                return keys[g.Step++].ToString();
+            if (P.nextch != P.BOSS)
+                return " ";
+            return Game.Esc;
+        });
+        var n = g.Notes;
+        var m = n.IndexOf(-1);
+        // a and d change the part type, w and s its shape
+        Assert.Equal("│║│─┌║║│", string.Concat(Enumerable.Range(0, 8).Select(i => (char)n[i * 4])));
+        // the mebius is bought, then the libras come from the inventory
+        Assert.Equal(new[] { 99999, 99969, 99969 }, new[] { n[21], n[25], n[33] });
+        Assert.Equal(new[] { 45, 44 }, new[] { n[30], n[34] });
+        // the new ship flies on
+        Assert.Equal("║││││", g.Screen(n[m - 1])[20].Substring(26, 5));
+        // the second visit takes the old parts back and uses them first
+        Assert.Equal(new[] { 45, 1 }, new[] { n[m + 3], n[m + 4] });
+        Assert.Equal(new[] { 99969, 45, 0 }, n.TakeLast(3));
+    }
+
+    [Fact]
+    public void ChapterFiveFieldIsTwiceAsFastAndGoesOnWhenItsMoneyIsShot()
+    {
+        var g = Game.Run("pilot", g =>
+        {
+            if (P.CHAPTER is P.CH1 or P.CH2)
+                return g.Cubes();
+            if (P.CHAPTER == P.CH3)
+                return g.Field(v => v % 2000 == 1 && v % 700 != 1, 700);
+            if (P.CHAPTER == P.CH4)
+                return Game.Toward(126, 26);
+            if (P.CHAPTER == P.MAGAZ)
+            {
+                // two shields are bought, and the third can't be paid
+                g.Notes.AddRange(new[] { P.mo, P.ar, P.dx });
+                return g.Step < 5 ? "a   d"[g.Step++].ToString() : " ";
+            }
+            if (g.Step == 5)
+            {
+                g.Step = 6;
+                g.Notes.Add(P.speedofgame);
+            }
+            if (g.Shot < 3)
+                return g.Shoot(v => v % 5000 == 1 && v % 999 != 1 && v % 6028 != 1 && v % 5888 != 673, 999, 5000);
+            if (g.Step++ < 3000)
+                return g.Field(v => false, 999);
+            g.Notes.Add(P.speedofgame);
+            return Game.Esc;
+        });
+        var n = g.Notes;
+        var mo = n[0];
+        Assert.InRange(mo, 200, 213);
+        Assert.Equal(new[] { mo, 0, 56, mo, 0, 56, mo - 100, 10, 57, mo - 200, 20, 58, mo - 200, 20, 58 }, n.Take(15));
+        Assert.Equal(0, g.Left);
+        Assert.Equal(new[] { 1000, 1000 }, n.TakeLast(2));
+    }
+
+    [Fact]
+    public void BossChapterTalksThenTheShipFliesAndShoots()
+    {
+        var g = Game.Run("dalbetro", g =>
+        {
+            if (P.CHAPTER is P.CH1 or P.CH2)
+                return g.Cubes();
+            if (P.CHAPTER == P.CH4)
+                return Game.Toward(126, 26);
+            if (P.CHAPTER == P.MAGAZ)
+                return " ";
+            if (P.CHAPTER != P.BOSS)
+                return null;
+            g.Notes.AddRange(new[] { P.y, P.am, g.Out.GetStringBuilder().Length, P.speedofgame });
+            return g.Step++ == 0 ? "w " : Game.Esc;
+        });
+        var o = g.Out.ToString();
+        var talk = new[] { "Ну вот мы с тобой и встретились. Я долго тебя искал", "Что тебе нужно?!", "Ничего. Просто решил немношко тебя уничтожить", "ГОТОВЬСЯ К ПОСЛЕДНЕМУ БОЮ!" };
+        Assert.True(o.IndexOf(talk[0]) > o.IndexOf("BOSS HEALTH"));
+        Assert.Equal(talk.OrderBy(t => o.IndexOf(t)), talk);
+        var s = g.Screen(g.Notes[2]);
+        Assert.Equal("BOSS HEALTH", s[1].Substring(118, 11));
+        Assert.Equal("Jack the Pirate", s[45].Substring(16, 15));
+        Assert.Equal(talk[3], s[47].Substring(16, talk[3].Length));
+        Assert.Equal(1500, g.Notes[3]);
+        Assert.Equal(new[] { g.Notes[0] - 1, g.Notes[1] - 1 }, g.Notes.Skip(4).Take(2));
     }
 }

@@ -198,7 +198,7 @@ public class Game : TextReader
         return Esc;
     }
 
-    // Chapters 3 and 5: at the next scroll the ship stands where its front meets a cell that
+    // Chapters 3 and 5: at the next scroll the ship stands where its front meets one cell that
     // `want` picks, and else where no damage cube (a remainder 1 by `harm`) meets it.
     public string Field(Func<int, bool> want, int harm)
     {
@@ -209,15 +209,18 @@ public class Game : TextReader
             for (var x = 26; x <= 127; x++)
                 for (var y = 6; y <= 38; y++)
                 {
-                    var cost = Math.Abs(x - P.x) + Math.Abs(y - P.y) + 10000;
+                    var cost = Math.Abs(x - P.x) + Math.Abs(y - P.y);
+                    var got = 0;
                     foreach (var (i, j) in new[] { (x + 8, y + 1), (x + 8, y + 2), (x + 8, y + 3), (x + 4, y), (x + 4, y + 4) })
                     {
                         var v = P.ac[i, j - 1];
                         if (want(v))
-                            cost -= 10000;
+                            got++;
                         else if (v % harm == 1)
                             cost += 1000000;
                     }
+                    // one picked cell at a time
+                    cost += 10000 * Math.Abs(got - 1);
                     if (cost < best)
                     {
                         best = cost;

@@ -108,7 +108,7 @@ public class Game : TextReader
         return new[] { key + "\n", "\r", name + "\n" }[stage++];
     }
 
-    public bool Seen(string s)
+    bool Seen(string s)
     {
         return Out.ToString().Contains(s);
     }

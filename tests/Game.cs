@@ -127,18 +127,15 @@ public class Game : TextReader
             if (o[i] == '\u001b')
             {
                 var e = o.IndexOfAny(new[] { 'H', 'm', 'J' }, i);
-                var a = o.Substring(i + 2, e - i - 2).Split(';');
+                var a = o.Substring(i + 2, e - i - 2).Split(';').Select(int.Parse).ToArray();
                 if (o[e] == 'H')
-                {
-                    y = int.Parse(a[0]);
-                    x = int.Parse(a[1]);
-                }
+                    (y, x) = (a[0], a[1]);
                 else if (o[e] == 'J')
                     s = new char[63, 171];
-                else if (int.Parse(a[0]) % 60 >= 40)
-                    bg = int.Parse(a[0]) - 10;
+                else if (a[0] % 60 >= 40)
+                    bg = a[0] - 10;
                 else
-                    fg = int.Parse(a[0]);
+                    fg = a[0];
                 i = e;
             }
             else if (o[i] == '\n')

@@ -1,7 +1,10 @@
 // Stand-in for the CRT unit of the PascalABC.NET runtime, which no package serves: only the
 // members that Program.cs calls. Drawing goes to Console.Out as ANSI escape sequences; keys come
 // from the terminal, or from Console.In when standard input or output is redirected (as in tests).
+// On a terminal KeyPressed takes about 25 microseconds, like the console the game was made for:
+// its main loop never waits and counts its passes as its clock, so this sets the field's pace.
 using System;
+using System.Diagnostics;
 using System.Threading;
 
 namespace CRT
@@ -36,7 +39,13 @@ namespace CRT
         public static bool KeyPressed()
         {
             if (term)
+            {
+                var t = Stopwatch.StartNew();
+                while (t.Elapsed.TotalMicroseconds < 25)
+                {
+                }
                 return Console.KeyAvailable;
+            }
             return Console.In.Peek() != -1;
         }
 

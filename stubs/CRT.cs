@@ -40,8 +40,8 @@ namespace CRT
         {
             if (term)
             {
-                var t = Stopwatch.StartNew();
-                while (t.Elapsed.TotalMicroseconds < 25)
+                var t = Stopwatch.GetTimestamp();
+                while (Stopwatch.GetElapsedTime(t).TotalMicroseconds < 25)
                 {
                 }
                 return Console.KeyAvailable;

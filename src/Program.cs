@@ -1249,8 +1249,8 @@ namespace ProgramSpace
             CRT.ClrScr();
             interfeis(h, w);
             bhealth = 0;
-            x = 25;
-            y = 5;
+            x = 26;
+            y = 6;
             n = 0;
             ship(l1, l2, l3, l4, l5, x, y);
             indhe = 37;
@@ -1273,9 +1273,9 @@ namespace ProgramSpace
             x1 = PABCSystem.Random(75, 139);
             x2 = PABCSystem.Random(75, 139);
             x3 = PABCSystem.Random(75, 139);
-            y1 = PABCSystem.Random(6, 42);
-            y2 = PABCSystem.Random(6, 42);
-            y3 = PABCSystem.Random(6, 42);
+            y1 = PABCSystem.Random(7, 42);
+            y2 = PABCSystem.Random(7, 42);
+            y3 = PABCSystem.Random(7, 42);
             healthcube(x1, y1);
             healthcube(x2, y2);
             healthcube(x3, y3);
@@ -1378,7 +1378,7 @@ namespace ProgramSpace
                     }
                 }
 
-                if (ch == ' ' && am != 0)//выстрел или установка детали
+                if (ch == ' ' && (am != 0 || CHAPTER == MAGAZ))//выстрел или установка детали
                 {
                     if (CHAPTER != MAGAZ)
                     {
@@ -1399,43 +1399,6 @@ namespace ProgramSpace
                     {
                         CRT.GotoXY(dx, dy);
                         PABCSystem.Write(cur);
-                        // Space writes the part at the cursor. At the last cell of a row the
-                        // cursor jumps to column 56 of the next row instead of placing a part.
-                        // Rows 48 and 52 end at column 60 and rows 49 to 51 end at 64, which gives
-                        // the 5/9/9/9/5 ship outline.
-                        if (dx == 60 && dy == 48)
-                        {
-                            dx = 56;
-                            dy = 49;
-                        }
-                        else if (dx == 64 && dy == 49)
-                        {
-                            dx = 56;
-                            dy = 50;
-                        }
-                        else if (dx == 64 && dy == 50)
-                        {
-                            dx = 56;
-                            dy = 51;
-                        }
-                        else if (dx == 64 && dy == 51)
-                        {
-                            dx = 56;
-                            dy = 52;
-                        }
-                        else if (dx == 60 && dy == 52)//корабль собран
-                        {
-                            CRT.Delay(100);
-                            CRT.ClrScr();
-                            onetalk = true;
-                            CHAPTER = nextch;
-                            dx = 56;
-                            dy = 48;
-                            x = 26;
-                            y = 20;
-                            c = 0;
-                        }
-                        else
                         {
                             CRT.TextColor(2);
                             if (cur == '│' || cur == '┌' || cur == '┐' || cur == '└' || cur == '┘' || cur == '─' || cur == ' ')//либра
@@ -1578,6 +1541,42 @@ namespace ProgramSpace
                                     dx -= 1;
                             }
                         }
+                        // Space places the part at the cursor. Past the last cell of a row the
+                        // cursor jumps to column 56 of the next row, and past the last cell of
+                        // row 52 the ship is done. Rows 48 and 52 end at column 60 and rows 49
+                        // to 51 end at 64, which gives the 5/9/9/9/5 ship outline.
+                        if (dx == 61 && dy == 48)
+                        {
+                            dx = 56;
+                            dy = 49;
+                        }
+                        else if (dx == 65 && dy == 49)
+                        {
+                            dx = 56;
+                            dy = 50;
+                        }
+                        else if (dx == 65 && dy == 50)
+                        {
+                            dx = 56;
+                            dy = 51;
+                        }
+                        else if (dx == 65 && dy == 51)
+                        {
+                            dx = 56;
+                            dy = 52;
+                        }
+                        else if (dx == 61 && dy == 52)//корабль собран
+                        {
+                            CRT.Delay(100);
+                            CRT.ClrScr();
+                            onetalk = true;
+                            CHAPTER = nextch;
+                            dx = 56;
+                            dy = 48;
+                            x = 26;
+                            y = 20;
+                            c = 0;
+                        }
                     }
                 }
 
@@ -1657,9 +1656,9 @@ namespace ProgramSpace
                         x1 = PABCSystem.Random(75, 139);
                         x2 = PABCSystem.Random(75, 139);
                         x3 = PABCSystem.Random(75, 139);
-                        y1 = PABCSystem.Random(6, 42);
-                        y2 = PABCSystem.Random(6, 42);
-                        y3 = PABCSystem.Random(6, 42);
+                        y1 = PABCSystem.Random(7, 42);
+                        y2 = PABCSystem.Random(7, 42);
+                        y3 = PABCSystem.Random(7, 42);
                         ammobox(x1, y1);
                         ammobox(x2, y2);
                         ammobox(x3, y3);
@@ -1759,7 +1758,7 @@ namespace ProgramSpace
                                             // division. With a roll of 5 and ar = 30, the loss is
                                             // 5*70/100 = 3. With ar = 0 the full roll applies, and
                                             // a result below 1 rounds to 0.
-                                            he -= PABCSystem.Random(1, 6) * (100 - ar) / 100;
+                                            he -= PABCSystem.Random(1, 6) * (100 - Math.Min(ar, 100)) / 100;
                                             zhealth(he, indhe);
                                             ac[i, j - 1] = 0;
                                             ac[i - 1, j - 1] = 0;
@@ -1916,9 +1915,10 @@ namespace ProgramSpace
                     {
                         CRT.ClrScr();
                         interfeism(h, w);
-                        // Armour comes only from installed shields, so it is zeroed before the new
-                        // build is assembled.
+                        // Armour and the health scale come only from installed parts, so they are
+                        // reset before the new build is assembled.
                         ar = 0;
+                        indhe = 37;
                         ship(l1, l2, l3, l4, l5, 33, 48);
                         inv(kol_lib, kol_meb, kol_stb, kol_shi, w);
                         shop(pr_lib, pr_meb, pr_stb, pr_shi, w);
@@ -1936,8 +1936,8 @@ namespace ProgramSpace
                         l5 = null;
                         CRT.GotoXY(dx, dy);
                         // Parts fitted in the previous build go back to inventory, so rebuilding
-                        // does not lose them. Armour is reset to 0 above for the same reason,
-                        // since shields re-add it.
+                        // does not lose them. Armour and indhe are reset above for the same
+                        // reason, since the parts re-add them.
                         kol_lib += tmp_lib;
                         kol_meb += tmp_meb;
                         kol_stb += tmp_stb;
@@ -1988,7 +1988,7 @@ namespace ProgramSpace
                                         damagecube(i, j);
                                         if ((x + 8 == i && y + 1 == j) || (x + 8 == i && y + 2 == j) || (x + 8 == i && y + 3 == j) || (x + 4 == i && y == j) || (x + 4 == i && y + 4 == j))
                                         {
-                                            he -= PABCSystem.Random(1, 6) * (100 - ar) / 100;
+                                            he -= PABCSystem.Random(1, 6) * (100 - Math.Min(ar, 100)) / 100;
                                             zhealth(he, indhe);
                                             ac[i, j - 1] = 0;
                                             ac[i - 1, j - 1] = 0;

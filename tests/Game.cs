@@ -36,7 +36,7 @@ public class Game : TextReader
         this.key = key;
     }
 
-    public static Game Run(string name, Func<Game, string> steer, string key = "QWERTY", int tries = 2)
+    public static Game Run(string name, Func<Game, string> steer, string key = "QWERTY")
     {
         var g = new Game(name, steer, key);
         g.Start(P.Main);
@@ -46,8 +46,8 @@ public class Game : TextReader
             Assert.Fail($"the game did not end: chapter {P.CHAPTER}, step {g.Step}, notes {string.Join(' ', g.Notes)}");
         }
         Assert.Null(g.error);
-        // A cube that the ship's front can't reach leaves the chapter open: play again.
-        return g.Stuck && tries > 1 ? Run(name, steer, key, tries - 1) : g;
+        Assert.False(g.Stuck);
+        return g;
     }
 
     public Thread Start(ThreadStart run)

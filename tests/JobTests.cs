@@ -43,7 +43,7 @@ public class JobTests
         Assert.Contains("99999", s[3]);
         Assert.Equal("Tutorial", s[5].Substring(4, 8));
         Assert.Contains("ПРОБЕЛ - fire", s[11]);
-        Assert.Equal("├ g └───┐", s[6].Substring(25, 9));
+        Assert.Equal("├ g └───┐", s[7].Substring(26, 9));
         Assert.EndsWith("═╗", s[5].TrimEnd());
         Assert.Contains("dalbetro", s[45]);
         Assert.Contains("нужно отремонтировать его", s[47]);
@@ -231,7 +231,8 @@ public class JobTests
                     g.Step = 0;
                     g.Notes.AddRange(new[] { g.Out.GetStringBuilder().Length, -1 });
                 }
-                return Game.Toward(126, 26);
+                // all ammo is fired first: the shop places parts without it
+                return P.am > 0 ? " " : Game.Toward(126, 26);
             }
             if (P.CHAPTER != P.MAGAZ)
                 return null;
@@ -239,7 +240,7 @@ public class JobTests
             g.Notes.AddRange(new[] { P.cur, P.mo, P.kol_lib, P.kol_meb });
             if (g.Step < keys.Length)
                 return keys[g.Step++].ToString();
-            if (P.nextch != P.BOSS)
+            if (P.nextch != P.BOSS && g.Step++ < 60)
                 return " ";
             return Game.Esc;
         });
@@ -250,8 +251,10 @@ public class JobTests
         // the mebius is bought, then the libras come from the inventory
         Assert.Equal(new[] { 99999, 99969, 99969 }, new[] { n[21], n[25], n[33] });
         Assert.Equal(new[] { 45, 44 }, new[] { n[30], n[34] });
-        // the new ship flies on
-        Assert.Equal("║││││", g.Screen(n[m - 1])[20].Substring(26, 5));
+        // the new ship flies on, with a part in each cell of the outline
+        var s = g.Screen(n[m - 1]);
+        Assert.Equal("║││││", s[20].Substring(26, 5));
+        Assert.Equal("│││││", s[24].Substring(26, 5));
         // the second visit takes the old parts back and uses them first
         Assert.Equal(new[] { 45, 1 }, new[] { n[m + 3], n[m + 4] });
         Assert.Equal(new[] { 99969, 45, 0 }, n.TakeLast(3));

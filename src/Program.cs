@@ -154,15 +154,13 @@ namespace ProgramSpace
             CRT.GotoXY(1, 4);
             PABCSystem.writeln("└───────────────────────────┘");
 
-            // pr_meb (30) is used here as a screen column. Changing that price also moves this
-            // panel, the ammo bar and the splash screen loop.
-            CRT.GotoXY(pr_meb, 1);//"линия" боеприпасов
+            CRT.GotoXY(30, 1);//"линия" боеприпасов
             PABCSystem.writeln("AMMO");
-            CRT.GotoXY(pr_meb, 2);
+            CRT.GotoXY(30, 2);
             PABCSystem.writeln("┌───────────────────────────┐");
-            CRT.GotoXY(pr_meb, 3);
+            CRT.GotoXY(30, 3);
             PABCSystem.writeln("│                           │");
-            CRT.GotoXY(pr_meb, 4);
+            CRT.GotoXY(30, 4);
             PABCSystem.writeln("└───────────────────────────┘");
 
             CRT.GotoXY(60, 1);//"линия" денег
@@ -245,8 +243,8 @@ namespace ProgramSpace
         }
 
         /// <summary>
-        /// Shows the flashing title until Enter is pressed or 30 frames (pr_meb) have passed. Each
-        /// frame takes 50 to 250 ms.
+        /// Shows the flashing title until Enter is pressed or 30 frames have passed. Each frame
+        /// takes 50 to 250 ms.
         /// </summary>
         public static void dalbetro(int x, int y)
         {
@@ -280,7 +278,7 @@ namespace ProgramSpace
                 PABCSystem.writeln("▄█▓▓▓▄▄▄▄▄▄▄▓▓▓▓▄▓▓▓▓▄▓▓▓▓▓▓▓▓▓▄▓▓▓▓▓▓▓▓▓▄█▓▓▓▓▓▓▓▓▓▄▓▓▓▄▄█▓▓▓▄▄▄▄▓▓▓▓▄▄▄█▓▓▓▓▓▓▓▓▓ ");
                 CRT.Delay(PABCSystem.Random(50, 250));
                 a += 1;
-                if (i == '\r' || a == pr_meb)
+                if (i == '\r' || a == 30)
                     inp = 1;
             } while (inp == 0);
 
@@ -289,43 +287,43 @@ namespace ProgramSpace
         public static void kartinka()
         {
             CRT.TextColor(1);
-            CRT.GotoXY(pr_meb, 16);
+            CRT.GotoXY(30, 16);
             PABCSystem.writeln("                                                      ,█▓▓▓▓▓░░░░░░░░░░░░░µ                    ,q█▓▓▀`,.  █Üäß  ,,╓▌  ");
-            CRT.GotoXY(pr_meb, 17);
+            CRT.GotoXY(30, 17);
             PABCSystem.writeln("                                                      ╓▓▓▓▓▓▓░░░░░░░░░░░░░╣U ,                ╠██▓▀    ¿` ╙#▄▄█▒▒▒▓▓` ");
-            CRT.GotoXY(pr_meb, 18);
+            CRT.GotoXY(30, 18);
             PABCSystem.writeln("                                                     ╓▓▓▓▒▓▀▒▒╩╝╜╙╙ÑÑK░░░░░▒,.m*\"          ,▄█▓▀░═`k ╬gg≡▀▒░ ▀▀▀▀▀    ");
-            CRT.GotoXY(pr_meb, 19);
+            CRT.GotoXY(30, 19);
             PABCSystem.writeln("                                             ▄▄,   .╓▓▓▀▀`            ``╙9╣╡`╖ ┘\"  @═╦∞y,g█▓▓▀ ,,║▄▒▒`      ╝,        ");
-            CRT.GotoXY(pr_meb, 20);
+            CRT.GotoXY(30, 20);
             PABCSystem.writeln("                                             ▐▓▓h` ,▓▀`                   `9  ╚▒╬▀▀▒▒░▒▒▓▒▓▒▄╫▒▀` `╚░y                ");
-            CRT.GotoXY(pr_meb, 21);
+            CRT.GotoXY(30, 21);
             PABCSystem.writeln("                                              ▓,, â▒                         k╓▒░ ▄ ▀▒▒▒╩▒░▀         `╙               ");
-            CRT.GotoXY(pr_meb, 22);
+            CRT.GotoXY(30, 22);
             PABCSystem.writeln("                                             @▒▒▒▒▒@¿                        ``░░;¿╓ÿ▒▒▒▄▓▓                           ");
-            CRT.GotoXY(pr_meb, 23);
+            CRT.GotoXY(30, 23);
             PABCSystem.writeln("                                            ▌  ┌▀ `╩▒▒▒╖╧,   ,,,            ╓▄µ░▒▓▓▓▒▓▓▀▀`▒k                          ");
-            CRT.GotoXY(pr_meb, 24);
+            CRT.GotoXY(30, 24);
             PABCSystem.writeln("                                           ╒,▄,      ╙▒░▒   ▓▒▒▒▌           █▓▓▓▓█   ▀░ ¡0╢g                          ");
-            CRT.GotoXY(pr_meb, 25);
+            CRT.GotoXY(30, 25);
             PABCSystem.writeln("                                           █▒▒▒▒▒▄  ╓╫╕╙░░║ ▓▀▀╧            ▓▓▓▓▓▓    ╘Wp╧░ ,/                        ");
-            CRT.GotoXY(pr_meb, 26);
+            CRT.GotoXY(30, 26);
             PABCSystem.writeln("                                           ▓▓▓▓▓▒▒▒▄     ▒░░░L           .,¿▓▓▓▓▓▓         ` ...                      ");
-            CRT.GotoXY(pr_meb, 27);
+            CRT.GotoXY(30, 27);
             PABCSystem.writeln("                                           ▐▓▓▓▓▒▒▒▒█ :   ▒░░y,          ▒▒▒▓▓▓▓▓▓▌       `w                          ");
-            CRT.GotoXY(pr_meb, 28);
+            CRT.GotoXY(30, 28);
             PABCSystem.writeln("                                            ▓▓▒▒▒▒▒▒▒█w:,, ▒░░        ,>░░▒▒▓▓▓▓▓▓▌         ╘,.                       ");
-            CRT.GotoXY(pr_meb, 29);
+            CRT.GotoXY(30, 29);
             PABCSystem.writeln("                                             ▒▒▒▒▓▒▒▒▒▓░░▒╛▐▒▒▒▌,;..,,.░╣▒▒▒▓▓▓▓▓▓▓           ╧,  :       ,           ");
-            CRT.GotoXY(pr_meb, pr_meb);
+            CRT.GotoXY(30, 30);
             PABCSystem.writeln("                                              ╘▓▒▒▓▓▓▓▓▒░░░░▒▒▒▀░░«▌░░▒▒▒▒▒▒▓▓▓▓▓▓▓          .. 5       ╓╬▀           ");
-            CRT.GotoXY(pr_meb, 31);
+            CRT.GotoXY(30, 31);
             PABCSystem.writeln("                                                `▀▓▓▓▓▓▒▒░▒▒▓▓▓╥▒╣▒▒▒▒▒▒▒▒▓▓▓▓▓▓▓▓▌          ..:ÿ░╖  ,p, `            ");
-            CRT.GotoXY(pr_meb, 32);
+            CRT.GotoXY(30, 32);
             PABCSystem.writeln("                                                   \"▀▓▓▒▒▒▒▓▓▓▓▒▒▒▒▒▒▒█▓▓▓▓▒░▓▓▓▓▓            ``░▒▒▒ⁿ¿╜`              ");
-            CRT.GotoXY(pr_meb, 33);
+            CRT.GotoXY(30, 33);
             PABCSystem.writeln("                                                        ▀▓▓▓▓▓▓▓▓▓▓▓▓▓▀▀░║░░░░▀▓▓▓               ▒` ╝`                ");
-            CRT.GotoXY(pr_meb, 34);
+            CRT.GotoXY(30, 34);
             PABCSystem.writeln("                                                           \"▀▓▓▓▀▀▀` ,»░░░░░░``                ¿░ `                   ");
 
         }//img of cristal
@@ -574,7 +572,7 @@ namespace ProgramSpace
             CRT.TextColor(0);
             for (int a = 1; a <= 28; a++)
             {
-                CRT.GotoXY(a + pr_meb, 3);
+                CRT.GotoXY(a + 30, 3);
                 PABCSystem.Write('█');
             }
 
@@ -583,7 +581,7 @@ namespace ProgramSpace
             CRT.TextColor(14);
             for (int a = 1; a < q; a += 2)
             {
-                CRT.GotoXY(a + pr_meb, 3);
+                CRT.GotoXY(a + 30, 3);
                 PABCSystem.Write("█ ");
             }
 
@@ -615,8 +613,8 @@ namespace ProgramSpace
             }
 
             // Only the displayed number is capped at 100. ar itself is not changed.
-            if (q > pr_shi)
-                q = pr_shi;
+            if (q > 100)
+                q = 100;
             CRT.TextColor(11);
             CRT.GotoXY(93, 3);
             PABCSystem.writeln(q);
@@ -653,47 +651,46 @@ namespace ProgramSpace
         public static void talking(string name, string text, int h, int w)//разговор 2
         {
             CRT.TextColor(11);
-            // pr_lib (10) is used as a divisor to place the dialogue box. With w = 150, the box
-            // spans columns 15 to 135. It is also used as a text colour elsewhere.
-            CRT.GotoXY(w / pr_lib, h - 6);
+            // With w = 150, the box spans columns 15 to 135.
+            CRT.GotoXY(w / 10, h - 6);
             PABCSystem.Write('┌');
-            for (int a = w / pr_lib + 1; a <= w - w / pr_lib - 1; a++)
+            for (int a = w / 10 + 1; a <= w - w / 10 - 1; a++)
             {
                 CRT.GotoXY(a, h - 6);
                 PABCSystem.Write('─');
             }
 
-            CRT.GotoXY(w - w / pr_lib, h - 6);
+            CRT.GotoXY(w - w / 10, h - 6);
             PABCSystem.Write('┐');
             for (int b = h - 5; b <= h - 1; b++)
             {
-                CRT.GotoXY(w - w / pr_lib, b);
+                CRT.GotoXY(w - w / 10, b);
                 PABCSystem.Write('│');
             }
 
-            CRT.GotoXY(w - w / pr_lib, h);
+            CRT.GotoXY(w - w / 10, h);
             PABCSystem.Write('┘');
 
-            for (int a = w - w / pr_lib - 1; a >= w / pr_lib + 1; a--)
+            for (int a = w - w / 10 - 1; a >= w / 10 + 1; a--)
             {
                 CRT.GotoXY(a, h);
                 PABCSystem.Write('─');
             }
 
-            CRT.GotoXY(w / pr_lib, h);
+            CRT.GotoXY(w / 10, h);
             PABCSystem.Write('└');
 
             for (int b = h - 1; b >= h - 5; b--)
             {
-                CRT.GotoXY(w / pr_lib, b);
+                CRT.GotoXY(w / 10, b);
                 PABCSystem.Write('│');
             }
 
-            CRT.GotoXY(w / pr_lib + 1, h - 5);
-            CRT.TextColor(pr_lib);
+            CRT.GotoXY(w / 10 + 1, h - 5);
+            CRT.TextColor(10);
             PABCSystem.writeln(name);
             CRT.TextColor(4);
-            CRT.GotoXY(w / pr_lib + 1, h - 3);
+            CRT.GotoXY(w / 10 + 1, h - 3);
             PABCSystem.writeln(text);
         }
 
@@ -704,46 +701,46 @@ namespace ProgramSpace
         public static void talking1(string name, string text, int h, int w)//анти-разговор 2
         {
             CRT.TextColor(0);
-            CRT.GotoXY(w / pr_lib, h - 6);
+            CRT.GotoXY(w / 10, h - 6);
             PABCSystem.Write('┌');
 
-            for (int a = w / pr_lib + 1; a <= w - w / pr_lib - 1; a++)
+            for (int a = w / 10 + 1; a <= w - w / 10 - 1; a++)
             {
                 CRT.GotoXY(a, h - 6);
                 PABCSystem.Write('─');
             }
 
-            CRT.GotoXY(w - w / pr_lib, h - 6);
+            CRT.GotoXY(w - w / 10, h - 6);
             PABCSystem.Write('┐');
             for (int b = h - 5; b <= h - 1; b++)
             {
-                CRT.GotoXY(w - w / pr_lib, b);
+                CRT.GotoXY(w - w / 10, b);
                 PABCSystem.Write('│');
             }
 
-            CRT.GotoXY(w - w / pr_lib, h);
+            CRT.GotoXY(w - w / 10, h);
             PABCSystem.Write('┘');
 
-            for (int a = w - w / pr_lib - 1; a >= w / pr_lib + 1; a--)
+            for (int a = w - w / 10 - 1; a >= w / 10 + 1; a--)
             {
                 CRT.GotoXY(a, h);
                 PABCSystem.Write('─');
             }
 
-            CRT.GotoXY(w / pr_lib, h);
+            CRT.GotoXY(w / 10, h);
             PABCSystem.Write('└');
 
             for (int b = h - 1; b >= h - 5; b--)
             {
-                CRT.GotoXY(w / pr_lib, b);
+                CRT.GotoXY(w / 10, b);
                 PABCSystem.Write('│');
             }
 
-            CRT.GotoXY(w / pr_lib + 1, h - 5);
+            CRT.GotoXY(w / 10 + 1, h - 5);
             CRT.TextColor(0);
             PABCSystem.writeln(name);
             CRT.TextColor(0);
-            CRT.GotoXY(w / pr_lib + 1, h - 3);
+            CRT.GotoXY(w / 10 + 1, h - 3);
             PABCSystem.writeln(text);
         }
 
@@ -806,7 +803,7 @@ namespace ProgramSpace
             CRT.TextColor(4);
             CRT.TextBackground(7);
             PABCSystem.writeln("Please, enter the license key");
-            CRT.GotoXY(w / 4 + w / 6 + pr_lib, h / 3 + 2);
+            CRT.GotoXY(w / 4 + w / 6 + 10, h / 3 + 2);
             string inp = "";
             // Readln consumes the rest of the input line so it does not carry over into the later
             // name prompt.
@@ -820,7 +817,7 @@ namespace ProgramSpace
             }
             else
             {
-                CRT.TextColor(pr_lib);
+                CRT.TextColor(10);
                 CRT.GotoXY(w / 4 + w / 6 + 11, h / 3 + 3);
                 PABCSystem.writeln("Succes!");
                 CRT.Delay(2000);
@@ -986,13 +983,13 @@ namespace ProgramSpace
             CRT.GotoXY(1, 4);
             PABCSystem.writeln("└───────────────────────────┘");
 
-            CRT.GotoXY(pr_meb, 1);//"линия" боеприпасов
+            CRT.GotoXY(30, 1);//"линия" боеприпасов
             PABCSystem.writeln("AMMO");
-            CRT.GotoXY(pr_meb, 2);
+            CRT.GotoXY(30, 2);
             PABCSystem.writeln("┌───────────────────────────┐");
-            CRT.GotoXY(pr_meb, 3);
+            CRT.GotoXY(30, 3);
             PABCSystem.writeln("│                           │");
-            CRT.GotoXY(pr_meb, 4);
+            CRT.GotoXY(30, 4);
             PABCSystem.writeln("└───────────────────────────┘");
 
             CRT.GotoXY(60, 1);//"линия" денег
@@ -1017,19 +1014,19 @@ namespace ProgramSpace
         public static void inv(int kol_lib, int kol_meb, int kol_stb, int kol_shi, int w)//инвентарик (3 глава) //w=150
         {
             CRT.TextColor(0);//анти-текст
-            CRT.GotoXY(w - 60, pr_lib);
-            PABCSystem.writeln("│ x ", kol_lib * pr_lib);
-            CRT.GotoXY(w - 50, pr_lib);
-            PABCSystem.writeln("║ x ", kol_meb * pr_lib);
+            CRT.GotoXY(w - 60, 10);
+            PABCSystem.writeln("│ x ", kol_lib * 10);
+            CRT.GotoXY(w - 50, 10);
+            PABCSystem.writeln("║ x ", kol_meb * 10);
             CRT.GotoXY(w - 60, 12);
-            PABCSystem.writeln("█ x ", kol_stb * pr_lib);
+            PABCSystem.writeln("█ x ", kol_stb * 10);
             CRT.GotoXY(w - 50, 12);
-            PABCSystem.writeln("S x ", kol_shi * pr_lib);
+            PABCSystem.writeln("S x ", kol_shi * 10);
 
-            CRT.TextColor(pr_lib);
-            CRT.GotoXY(w - 60, pr_lib);
+            CRT.TextColor(10);
+            CRT.GotoXY(w - 60, 10);
             PABCSystem.writeln("│ x ", kol_lib);
-            CRT.GotoXY(w - 50, pr_lib);
+            CRT.GotoXY(w - 50, 10);
             PABCSystem.writeln("║ x ", kol_meb);
             CRT.GotoXY(w - 60, 12);
             PABCSystem.writeln("█ x ", kol_stb);
@@ -1039,7 +1036,7 @@ namespace ProgramSpace
 
         public static void shop(int pr_lib, int pr_meb, int pr_stb, int pr_shi, int w)//магазин Маг. "Shop"
         {
-            CRT.TextColor(Program.pr_lib);
+            CRT.TextColor(10);
             CRT.GotoXY(w - 60, 20);
             PABCSystem.writeln("│ = ", pr_lib, " $$");
             CRT.GotoXY(w - 50, 20);
@@ -1052,7 +1049,7 @@ namespace ProgramSpace
 
         public static void mmagaz(int h, int w)//Маг."Shop"
         {
-            CRT.TextColor(pr_lib);
+            CRT.TextColor(10);
             CRT.GotoXY(w - 24, h / 2);
             PABCSystem.writeln("---------¬");
             CRT.GotoXY(w - 24, h / 2 + 1);
@@ -1074,11 +1071,11 @@ namespace ProgramSpace
             CRT.TextColor(11);
             CRT.GotoXY(w - 32, 1);
             PABCSystem.Write("BOSS HEALTH");
-            CRT.GotoXY(w - pr_stb, 2);
+            CRT.GotoXY(w - 75, 2);
             PABCSystem.writeln("┌─────────────────────────────────────────────────────────────────────────────────┐");
-            CRT.GotoXY(w - pr_stb, 3);
+            CRT.GotoXY(w - 75, 3);
             PABCSystem.writeln("│                                                                                 │");
-            CRT.GotoXY(w - pr_stb, 4);
+            CRT.GotoXY(w - 75, 4);
             PABCSystem.writeln("└─────────────────────────────────────────────────────────────────────────────────┘");
         }
 
@@ -1091,7 +1088,7 @@ namespace ProgramSpace
             CRT.TextColor(0);//задник
             for (var a = 1; a <= 81; a++)
             {
-                CRT.GotoXY(w - pr_stb + a, 3);
+                CRT.GotoXY(w - 75 + a, 3);
                 PABCSystem.Write('█');
             }
 
@@ -1126,7 +1123,7 @@ namespace ProgramSpace
 
             for (int a = 50; a >= q; a--)
             {
-                CRT.GotoXY(a + w - pr_stb, 3);
+                CRT.GotoXY(a + w - 75, 3);
                 PABCSystem.Write('█');
             }
 

@@ -446,19 +446,19 @@ namespace ProgramSpace
         {
             CRT.TextColor(4);
             CRT.TextBackground(3);
-            CRT.GotoXY(h, 2);
+            CRT.GotoXY(50, 2);
             PABCSystem.writeln("▓▓▓▓██                                               g█████                           ");
-            CRT.GotoXY(h, 3);
+            CRT.GotoXY(50, 3);
             PABCSystem.writeln("▓█  ▓▓ █▄███µ y███µ  ┌████  █▄███  g███▄ ██▄██▌██▄   ▓▓g     █████   ▄███▄  ╓███µ  ████▄   ");
-            CRT.GotoXY(h, 4);
+            CRT.GotoXY(50, 4);
             PABCSystem.writeln("▓██▓▓  ▓▓▀ ▓▀█▓█ █▓ █▓▓u─▓▓ ▓▓▀ ▓ █▓▀ ▓▓ ▓▓▓▐▓▓▐▓▓   ▀▓▓▓▓█▌ ▓▓▀ ▓▓ █▓▀ ▓▓ █▓▀ ▀▀ █▓█▓▓▓        ");
-            CRT.GotoXY(h, 5);
+            CRT.GotoXY(50, 5);
             PABCSystem.writeln("▓      ▓▓    ▓▓  ▐▓ ▓▓  █▓M ▓─    ▓█  ▓▓ ▓▓  ▓█  ▓æ █     ▓▓ ▓▓  █▓ ▓▌  ▓▓ ▓▓   ¿ ▓▓▓▀ ▄ƒ            ");
-            CRT.GotoXY(h, 6);
+            CRT.GotoXY(50, 6);
             PABCSystem.writeln("▓      ▓█     ▓▓█▓▀  ▓▓▓▓▓  ▓     ▀▀██▓▓ ▓▓  ▓▓  ▓█ ▓▀███▓▓  ▓▓██▓▐ █▀█▓▓▓ ╚▓▓█▓▓ ▀▓▓█▓▓─       ");
-            CRT.GotoXY(h, 7);
+            CRT.GotoXY(50, 7);
             PABCSystem.writeln("                    █████▓                                   ▓▓                            ");
-            CRT.GotoXY(h, 8);
+            CRT.GotoXY(50, 8);
             PABCSystem.writeln("                    ∩▀█▀∩                                    ▀▀                       ");
 
         }
@@ -530,17 +530,17 @@ namespace ProgramSpace
             if (q < 0)
             {
                 CRT.TextColor(4);
-                CRT.GotoXY(h, 16);
+                CRT.GotoXY(50, 16);
                 PABCSystem.writeln("    g██▓██▄       ▄▄      ▄█▌   ▄█▌   █▓█▓▓▓▓▓█          ▄▄████▄   ██     ▄█h,█▓▓▓▓▓▓▓═▄████▄    ");
-                CRT.GotoXY(h, 17);
+                CRT.GotoXY(50, 17);
                 PABCSystem.writeln("  ▄▓▓▀^ ²▀      ▄▓▓▓     █▓▓▌  █▓▓▌  ▐▓▓     .        ╓█▓▓▀`╙²▓▓▓ ▐▓▓   ▄▓▓\" ▓▓▀      ▐▓▓╙²▀▓▓─  ");
-                CRT.GotoXY(h, 18);
+                CRT.GotoXY(50, 18);
                 PABCSystem.writeln("g▓▓╛,¿g▄▄▄   ,▄▓▀▓▓▌   ,▓▓▓▓ g▓▓▓▓  ╓▓▓█████▌        █▓▀      ▓▓▀ ▐▓▓ ,█▓▀  █▓▓█████  ▓▓  ,▄▓▓─  ");
-                CRT.GotoXY(h, 19);
+                CRT.GotoXY(50, 19);
                 PABCSystem.writeln("▄▓▓▐▓▓▓▓▓▓▀ g█▓▓▓█▓▓▌  ▄▓▓▐▓▓█▓▀▐▓▓ ,▓▓▀▀▀▀²╙        ▓▓▌     ,█▓▀  █▓▌▄▓▓   ▄▓▓▀▀▀▀`` ▓▓▓▓▓▓▀▀   ");
-                CRT.GotoXY(h, 20);
+                CRT.GotoXY(50, 20);
                 PABCSystem.writeln("▓▓g,¿▄█▓▀  █▓▓└└\"\"▓▓─ █▓▓ ▐▓▓▓\" █▓▌ ▓▓─   ,          ▓▓█g,;▄█▓▀    ▓▓▓▓▀   ▐▓▓    ,  ▄▓▌└▀▓▓▓▄   ");
-                CRT.GotoXY(h, 21);
+                CRT.GotoXY(50, 21);
                 PABCSystem.writeln("▀▓▓▓▓▀▀   ▀▀\"     ▀▀ ▐▓▀  ▐▓▀   ▓▓╛ ▓▓▓▓▓▓▓▀          ▀▓▓▓▓▀²      ▀▓▀     ▐▓▓▓▓▓▓▓  ▓▀    ╘▀▀   ");
                 CRT.Delay(9999999);
             }
@@ -1206,7 +1206,7 @@ namespace ProgramSpace
             loadbar(60, 32);
             ProgramSPace();
             loadbar1(60, 32);
-            dalbetro(h, 10);
+            dalbetro(50, 10);
             license(h, w);
             CRT.GotoXY(60, 32);
             CRT.TextColor(2);

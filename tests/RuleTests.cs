@@ -50,7 +50,7 @@ public class RuleTests
     public void TitleEndsByItselfAfterThirtyFrames()
     {
         var g = new Game("", null);
-        Assert.True(g.Start(() => P.dalbetro(P.h, 10)).Join(15000));
+        Assert.True(g.Start(() => P.dalbetro(50, 10)).Join(15000));
         Assert.Equal(30, Regex.Matches(g.Out.ToString(), @"\(C\)").Count);
     }
 }
